@@ -1,0 +1,212 @@
+using System.Collections;
+using System.Collections.Generic;
+using Unity.VisualScripting;
+using UnityEngine;
+
+/// <summary>
+/// Grappling hook: one hook object at a time; on hitting a monster the player is pulled along a
+/// DistanceJoint2D, then the hook flies back and is destroyed.
+/// </summary>
+public class HookSkill : ISkill
+{
+    // 数据字典读取
+
+    public int SkillId => 4;
+    public float UseMp => SkillDataDict.Skilldict[SkillId].UseMp;
+    public float Cooldowntime => SkillDataDict.Skilldict[SkillId].Cooldowntime;
+    public KeyCode Key => SkillDataDict.Skilldict[SkillId].Key;
+    /// <summary>
+    /// Starts far in the past so the first cast is never on cooldown.
+    /// </summary>
+    public float lastCastTime { get; set; } = -999f;
+    public int Atk { get; set; } = SkillDataDict.Skilldict[4].Atk;
+
+
+    [SerializeField] private LineRenderer lineRenderer;
+    [SerializeField] private DistanceJoint2D distanceJoint;
+    [SerializeField] private GameObject hook;
+    [SerializeField] private float hookSpeed = 10;
+    [SerializeField] private float maxFlyTime = 1f;
+    private Rigidbody2D hookRb;
+    private Player tagetplayer;
+    public bool CanHit;
+    bool Canfire = true;
+    Coroutine tempReturnCoroutine;
+
+    public void Execute(Player player)
+    {
+        tagetplayer = player;
+        // Keeps an existing hook instead of spawning a second while one is still out.
+        if (hook == null)//防止二次实例化
+        {
+            GameObject gameObject = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/HookBullet"), player.transform.position, Quaternion.identity);
+            gameObject.GetComponent<BulletBase>().owner = player.gameObject;
+            gameObject.GetComponent<BulletBase>().damage = Atk;
+            
+            hook = gameObject;
+            hook.transform.position = player.transform.position;
+            hook.GetComponent<HookBullet>().SetHookSkill(this);
+            hookRb = hook.GetComponent<Rigidbody2D>();
+        }
+        // Adds the line and joint once per player; later casts reuse them.
+        if (player.GetComponent<LineRenderer>() == null || player.GetComponent<LineRenderer>() == null)
+        {
+            player.AddComponent<LineRenderer>();
+            player.AddComponent<DistanceJoint2D>();
+            lineRenderer = player.GetComponent<LineRenderer>();
+            lineRenderer.widthMultiplier = 0.1f;
+            lineRenderer.enabled = false;
+            distanceJoint = player.GetComponent<DistanceJoint2D>();
+            distanceJoint.enabled = false;
+            distanceJoint.autoConfigureDistance = false;
+        }
+        FireHook();
+    }
+
+    /// <summary>
+    /// Also stamps the cast time on success, so calling it counts as a cast.
+    /// </summary>
+    public bool ChickCooldowntime()
+    {
+        if (Time.time - lastCastTime < Cooldowntime)
+        {
+            Debug.Log("技能冷却中...");
+            return false;
+        }
+        lastCastTime = Time.time;
+        return true;
+    }
+
+    void FireHook()
+    {
+        // Canfire stays false until ReturnCoroutine finishes, so a recast during flight does
+        // nothing.
+        if (!Canfire)
+        {
+            return;
+        }
+        CanHit = true;
+        Canfire = false;
+        // Facing is read from localScale.x: -1 fires along +right, any other value along -right.
+        float vy = tagetplayer.transform.localScale.x == -1 ? 1 : -1;
+        hookRb.velocity = tagetplayer.transform.right * vy * hookSpeed;
+
+        tagetplayer.StartCoroutine(FlyTimer());
+    }
+
+    IEnumerator FlyTimer()
+    {
+        tagetplayer.StartCoroutine(UpdatalineControl());
+        // 等待最大飞行时间
+        yield return new WaitForSeconds(maxFlyTime);
+        // 如果还没命中目标，就返回
+        if (tempReturnCoroutine == null && hookRb != null)
+        {
+            hookRb.velocity = Vector2.zero;
+            tempReturnCoroutine = tagetplayer.StartCoroutine(ReturnCoroutine());
+        }
+    }
+
+    IEnumerator UpdatalineControl()
+    {
+        // 启用 LineRenderer
+        lineRenderer.enabled = true;
+        while (true)
+        {
+            // Ends on its own once ReturnCoroutine clears hook.
+            yield return new WaitForSeconds(0.01f);
+            // 设置线段起点为玩家
+            lineRenderer.SetPosition(0, tagetplayer.transform.position);
+            // 设置线段终点为钩子
+            if (hook == null)
+            {
+                break;
+            }
+
+            lineRenderer.SetPosition(1, hook.transform.position);
+
+        }
+    }
+
+    public void OnHookHit(GameObject target)
+    {
+        if (!CanHit)
+        {
+            return;
+        }//防止多次碰撞
+
+        // 钩子碰到敌人或墙壁调用这个函数
+        if (target != null)
+        {
+            CanHit = false;
+            // 如果碰到了怪物，可以在这里进行拉近或其他逻辑
+            tagetplayer.StartCoroutine(Setjoint(target));
+
+        }
+        // Wall hits (target null) skip the pull but still start the return.
+        if (tempReturnCoroutine == null && hookRb != null)
+        {
+            hookRb.velocity = Vector2.zero;
+            tempReturnCoroutine = tagetplayer.StartCoroutine(ReturnCoroutine());
+        }
+
+    }
+
+    IEnumerator ReturnCoroutine()
+    {
+        // 设置钩子回到玩家位置的逻辑
+        float distance = Vector2.Distance(hook.transform.position, tagetplayer.transform.position);
+        // Moves at hookSpeed per second until within 0.5 units, then snaps onto the player.
+        while (distance > 0.5f)
+        {
+            hook.transform.position = Vector2.MoveTowards(hook.transform.position, tagetplayer.transform.position, hookSpeed * Time.deltaTime);
+            distance = Vector2.Distance(hook.transform.position, tagetplayer.transform.position);
+            yield return null;
+        }
+        hook.transform.position = tagetplayer.transform.position;
+        tagetplayer.StopCoroutine(UpdatalineControl());
+        hook.GetComponent<HookBullet>().DistoryHookBullet();
+        lineRenderer.enabled = false;
+        hook = null;
+        // Reset only after the hook is destroyed, which re-enables firing.
+        Canfire = true;
+        tempReturnCoroutine = null;
+        //解决玩家冻住问题
+        tagetplayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+    }
+
+    // 动态连接怪物移动
+    IEnumerator Setjoint(GameObject tagetgameobject)
+    {
+        //判断怪物是否存在
+        if (tagetgameobject == null)
+        {
+            yield break;
+        }
+
+        distanceJoint.enabled = true;
+        // The player is made Static while the joint holds the monster.
+        tagetplayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
+        float distance = Vector2.Distance(tagetplayer.transform.position, hook.transform.position);//暂时线条连接钩子
+        // Joint distance is fed the current gap each frame until the hook is within 1 unit of the
+        // player.
+        while (distance > 1f)
+        {
+            if (tagetgameobject == null)
+            {
+                // If the monster dies mid-pull this exits without restoring bodyType;
+                // ReturnCoroutine does that.
+                yield break;
+            }
+            distanceJoint.connectedBody = tagetgameobject.GetComponent<Rigidbody2D>();
+            //每一帧重新获取最新距离
+            distanceJoint.distance = distance;
+            distance = Vector2.Distance(tagetplayer.transform.position, hook.transform.position);
+            yield return null;
+        }
+        distanceJoint.connectedBody = null;
+        distanceJoint.enabled = false;
+        tagetplayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+
+    }
+}
