@@ -32,8 +32,9 @@ public class PlayerCombat : MonoBehaviour
         // equals bulletSpeed.
         GameObject bullet = Instantiate(bulletPrefab, transform.position, Quaternion.identity);
 
-        //指定子弹的发射者
+        //指定子弹的发射者与伤害（玩家攻击力）
         bullet.GetComponent<Bullet>().owner = gameObject;
+        bullet.GetComponent<Bullet>().damage = GetComponent<PlayerHealth>().stats.GetAttack();
 
         //给刚体速度
         bullet.GetComponent<Rigidbody2D>().velocity = dir * bulletSpeed;
