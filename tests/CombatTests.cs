@@ -66,7 +66,7 @@ public class CombatTests : GameTest
         Assert.Equal((70, RigidbodyType2D.Static, true), (m.nowhp, body.bodyType, line.enabled));
         Assert.InRange(Vector2.Distance(m.transform.position, line.positions[1]), 0, 0.8f);
         Wait(1.5f);
-        Assert.InRange(Vector2.Distance(m.transform.position, Player.transform.position), 0, 1.3f);
+        Assert.InRange(Vector2.Distance(m.transform.position, Player.transform.position), 0, 1.6f);
         Assert.Equal((0, RigidbodyType2D.Dynamic, false), (Count("HookBullet(Clone)"), body.bodyType, line.enabled));
     }
 

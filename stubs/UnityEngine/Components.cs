@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
         public static Camera main => EngineHost.Live().Where(g => g.activeInHierarchy && g.CompareTag("MainCamera"))
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
@@ -41,7 +40,7 @@ namespace UnityEngine
     }
 
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Force }
 
     public class Rigidbody2D : Component
     {
@@ -57,9 +56,8 @@ namespace UnityEngine
             get => transform.position;
             set => transform.position = new Vector3(value.x, value.y, transform.position.z);
         }
-        // 质量为 1：Force 按物理步长累加速度，Impulse 直接加
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += mode == ForceMode2D.Force ? force * Time.fixedDeltaTime : force;
+        // 质量为 1：力按物理步长累加到速度上
+        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) => velocity += force * Time.fixedDeltaTime;
     }
 
     public class Collider2D : Behaviour

@@ -263,13 +263,13 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType))
+                    if (!f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType))
                         yield return f;
         }
 
         static bool Serializable(Type t) =>
             t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsList(t) && Serializable(t.GetGenericArguments()[0])
-            || !typeof(Delegate).IsAssignableFrom(t) && t.Namespace?.StartsWith("System") != true && (t.IsValueType || t.IsSerializable);
+            || !typeof(Delegate).IsAssignableFrom(t) && t.Namespace?.StartsWith("System") != true && (t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false));
         static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
         static bool PlainClass(Type t) => t.IsClass && !typeof(Object).IsAssignableFrom(t) && t != typeof(string);
 
