@@ -77,8 +77,8 @@ namespace UnityEngine
         static double clock, fixedClock;
         static int frameCount;
 
-        /// <summary>为 true 时新建的 GameObject 是资源（预制体）：不收消息、不参与物理、Find 找不到</summary>
-        public static bool MakingAssets;
+        // 为 true 时新建的 GameObject 是资源（预制体）：不收消息、不参与物理、Find 找不到
+        internal static bool MakingAssets;
         public static readonly List<string> Logs = new();
         public static string SceneName { get; private set; } = "";
 
@@ -91,10 +91,11 @@ namespace UnityEngine
         // ---------------- 宿主接口 ----------------
         public static void RegisterScene(string name, Action builder) => builders[name] = builder;
         public static void RegisterAsset(string path, Object asset) => assets[path] = asset;
-        public static T MakeAsset<T>(Func<T> make)
+        /// <summary>在 make 中新建的 GameObject 都是资源（预制体）</summary>
+        public static void MakeAssets(Action make)
         {
             MakingAssets = true;
-            try { return make(); } finally { MakingAssets = false; }
+            try { make(); } finally { MakingAssets = false; }
         }
 
         /// <summary>活动场景中处于激活状态的某类组件</summary>
