@@ -194,8 +194,9 @@ public class HookSkill : ISkill
         {
             if (tagetgameobject == null)
             {
-                // If the monster dies mid-pull this exits without restoring bodyType;
-                // ReturnCoroutine does that.
+                // If the monster dies mid-pull the joint is released here and ReturnCoroutine
+                // restores bodyType.
+                distanceJoint.enabled = false;
                 yield break;
             }
             distanceJoint.connectedBody = tagetgameobject.GetComponent<Rigidbody2D>();

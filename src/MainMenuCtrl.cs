@@ -9,6 +9,7 @@ public class MainMenuCtrl : MonoBehaviour
     public Button btnStartGame;
     public Button btnBag;
     public Button btnQuit;
+    public GameObject canvasPanel;//背包面板（隐藏时 Find 找不到）
 
     void Start()
     {
@@ -24,14 +25,14 @@ public class MainMenuCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides this menu first, then looks up the bag panel by the name CanvasPanel on each click.
+    /// Hides this menu first, then shows the bag panel assigned in canvasPanel.
     /// </summary>
     void OnOpenBag() //一键二连
     {
         //1.关闭主面板
         gameObject.SetActive(false);
         //2.打开背包面板
-        GameObject.Find("CanvasPanel").SetActive(true);
+        canvasPanel.SetActive(true);
     }
 
     void OnQuitGame()

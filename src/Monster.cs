@@ -14,6 +14,8 @@ public class Monster : MonoBehaviour,IBeHit
     // 怪物和Boss共用受伤逻辑
     public virtual void TakeDamage(int dmg,GameObject source)
     {
+        //已死亡（帧末才销毁）不再受伤
+        if (nowhp <= 0) return;
         //血量扣除玩家伤害
         nowhp -= dmg;
         //生成伤害数字

@@ -31,10 +31,11 @@ public class Monster1 : Monster
         // nowhp.
         Fullhp = stats.health;
         nowhp = Fullhp;
-        // hitBox is used here before the null check further down, so a missing hit box already
-        // throws at this point.
-        hitBox.damage = stats.damage;
-        hitBox.owner = gameObject;
+        if (hitBox != null)
+        {
+            hitBox.damage = stats.damage;
+            hitBox.owner = gameObject;
+        }
         base.Start();
         bornPos = transform.position;
         rb = GetComponent<Rigidbody2D>();

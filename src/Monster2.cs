@@ -83,7 +83,7 @@ public class Monster2 : Monster
         }
 
         // ---------------- 默认待机 ----------------
-        rb.velocity = Vector2.zero;
+        if (!isFleeing) rb.velocity = Vector2.zero;//逃离时不清速度
     }
 
     void FixedUpdate()
@@ -120,6 +120,7 @@ public class Monster2 : Monster
     {
         isFleeing = true;
         fleeTimer = 0f;
+        rb.velocity = Vector2.zero;//从静止开始逃离
         nextFleeTime = Time.time + fleeCooldown;
         // 逃离怪物方向和玩家向量相反
         fleeDir = (transform.position - player.transform.position).normalized;

@@ -17,6 +17,13 @@ public class PlayerHPBox : MonoBehaviour
         CombatEvents.PlayerHeal += UpdateHpBar;
         CombatEvents.ResetHpMp += UpdateHpBar;
     }
+    void OnDestroy()
+    {
+        //销毁时取消监听（事件是静态的）
+        CombatEvents.PlayerTakeDamage -= UpdateHpBar;
+        CombatEvents.PlayerHeal -= UpdateHpBar;
+        CombatEvents.ResetHpMp -= UpdateHpBar;
+    }
 
     /// <summary>
     /// Amounts of zero or less skip the refresh. The bar tweens to current/max over 0.5s: 250/500

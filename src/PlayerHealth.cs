@@ -13,6 +13,12 @@ public class PlayerHealth : MonoBehaviour, IBeHit
         CombatEvents.ResetHpMp += ResetHpMp;
         stats.ResetHpMp();
     }
+    private void OnDestroy()
+    {
+        //销毁时取消监听（事件是静态的）
+        CombatEvents.PlayerDied -= Die;
+        CombatEvents.ResetHpMp -= ResetHpMp;
+    }
     public void TakeDamage(int dmg, GameObject source)
     {
         // Hits are ignored once dead.

@@ -14,6 +14,12 @@ public class PlayerPropsAndSkillManage : MonoBehaviour
         CombatEvents.UseProps += Props;
         CombatEvents.EquipmentSkill += EquipSkill;
     }
+    void OnDestroy()
+    {
+        //销毁时取消监听（事件是静态的）
+        CombatEvents.UseProps -= Props;
+        CombatEvents.EquipmentSkill -= EquipSkill;
+    }
     //装备技能，同一ID只装一次，5号技能没有技能类
     private void EquipSkill(int skillid)
     {

@@ -19,6 +19,13 @@ public class PlyerMpBox : MonoBehaviour
         CombatEvents.PlayerUpMp += UpdateMPBar;
         CombatEvents.ResetHpMp += UpdateMPBar;
     }
+    void OnDestroy()
+    {
+        //销毁时取消监听（事件是静态的）
+        CombatEvents.PlayerUseMp -= UpdateMPBar;
+        CombatEvents.PlayerUpMp -= UpdateMPBar;
+        CombatEvents.ResetHpMp -= UpdateMPBar;
+    }
 
     /// <summary>
     /// Costs of zero or less skip the refresh. 30 of 100 mana fills to 0.3.

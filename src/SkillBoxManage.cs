@@ -11,6 +11,12 @@ public class SkillBoxManage : MonoBehaviour
         CombatEvents.EquipmentSkill += Addskill;
         CombatEvents.RemoveSkill += Removeskill;      
     }
+    private void OnDestroy()
+    {
+        //销毁时取消监听（事件是静态的）
+        CombatEvents.EquipmentSkill -= Addskill;
+        CombatEvents.RemoveSkill -= Removeskill;
+    }
     
     private void Addskill(int skillid)
     {

@@ -20,6 +20,11 @@ public class SkillCD : MonoBehaviour
     {
         CombatEvents.UseSkill += StartCD;
     }
+    private void OnDestroy()
+    {
+        //销毁时取消监听（事件是静态的）
+        CombatEvents.UseSkill -= StartCD;
+    }
     public void StartCD(int tempskillid,int tempcdtime)
     {
         if (tempskillid != skillid) return;

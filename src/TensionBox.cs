@@ -27,6 +27,11 @@ public class TensionBox : MonoBehaviour
         Setgamelevel(1);
         CombatEvents.PlayerTransmit += Setgamelevel;
     }
+    private void OnDestroy()
+    {
+        //销毁时取消监听（事件是静态的）
+        CombatEvents.PlayerTransmit -= Setgamelevel;
+    }
     /// <summary>
     /// Only levels 1 and 2 change the pair; any other value keeps the previous one.
     /// </summary>

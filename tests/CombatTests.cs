@@ -68,6 +68,10 @@ public class CombatTests : GameTest
         Wait(1.5f);
         Assert.InRange(Vector2.Distance(m.transform.position, Player.transform.position), 0, 1.6f);
         Assert.Equal((0, RigidbodyType2D.Dynamic, false), (Count("HookBullet(Clone)"), body.bodyType, line.enabled));
+        // 钩子的伤害打死被钩住的怪物：关节松开
+        Do("wait 4", "key Alpha4", "wait 0.5");
+        Assert.False(m);
+        Assert.False(Player.GetComponent<DistanceJoint2D>().enabled);
     }
 
     [Fact]
@@ -103,7 +107,8 @@ public class CombatTests : GameTest
     {
         Monster1 m = Only<Monster1>("Monster1", new Vector2(10, -10));
         (GameObject, Monster) killed = default;
-        CombatEvents.OnEnemyKilled += (k, mon) => killed = (k, mon);
+        int kills = 0;
+        CombatEvents.OnEnemyKilled += (k, mon) => { killed = (k, mon); kills++; };
         m.TakeDamage(50, Player.gameObject);
         Assert.Equal((250, "BeHit"), (m.nowhp, Field<Animator>(m, "monsterAnimator").lastTrigger));
         Assert.Contains(EngineHost.FindAll<TMPro.TMP_Text>(), t => t.name == "JumpNumber(Clone)" && t.text == "-50");
@@ -113,8 +118,9 @@ public class CombatTests : GameTest
         Assert.InRange(Vector2.Distance(drop.transform.position, m.transform.position), 0.5f, 1.5f);
         Assert.True(DroppedDataDict.drpdnameDict.ContainsKey((drop.droppedtype, drop.Droppedid)));
         m.TakeDamage(250, Player.gameObject);
+        m.TakeDamage(30, Player.gameObject);
         Wait(0.05f);
-        Assert.Equal((Player.gameObject, (Monster)m), killed);
+        Assert.Equal((Player.gameObject, (Monster)m, 1), (killed.Item1, killed.Item2, kills));
         Assert.False(m);
     }
 
@@ -139,6 +145,11 @@ public class CombatTests : GameTest
         m.transform.position = new Vector3(27, 0);
         Wait(0.5f);
         Assert.InRange(m.transform.position.x, 25, 26.5f);
+        // 没有设置冲刺碰撞体的怪物照样追击
+        Monster1 loose = Object.Instantiate(Resources.Load<GameObject>("Monsters/Monster1"), new Vector3(-5, 0), Quaternion.identity).GetComponent<Monster1>();
+        loose.hitBox = null;
+        Wait(0.1f);
+        Assert.Equal(3, loose.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
     }
 
     [Fact]
@@ -155,7 +166,7 @@ public class CombatTests : GameTest
         Wait(2 / 60f);
         y = m.transform.position.y;
         Wait(0.3f);
-        Assert.True(m.transform.position.y > y + 0.01f);
+        Assert.True(m.transform.position.y > y + 0.1f);
         m.transform.position = new Vector3(-6, 22);
         Player.transform.position = new Vector3(-6, -20);
         Wait(0.5f);

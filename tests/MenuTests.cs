@@ -22,6 +22,7 @@ public class MenuTests : GameTest
     [Fact]
     public void BagHidesMenuAndShowsPanel()
     {
+        Assert.Null(GameObject.Find("CanvasPanel"));
         Do("click btnBag");
         Assert.Null(GameObject.Find("MainMenu"));
         Assert.True(GameObject.Find("CanvasPanel").activeInHierarchy);

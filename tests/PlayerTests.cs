@@ -69,6 +69,10 @@ public class PlayerTests : GameTest
         Wait(0.05f);
         Assert.Empty(box.ALlSkill);
         Assert.Equal(0, Count("Skill2CD(Clone)"));
+        // 移除后重新装备：新格子照常倒计时
+        CombatEvents.EquipmentSkill(2);
+        Do("key Alpha2");
+        Assert.True(box.ALlSkill.Single().GetComponent<SkillCD>().cdtext.gameObject.activeSelf);
     }
 
     [Fact]
@@ -91,6 +95,9 @@ public class PlayerTests : GameTest
     [Fact]
     public void HitsLowerHpAndManaUntilDeathThenAreIgnored()
     {
+        // 重新加载场景：旧场景的玩家不再收事件
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainScene");
+        EngineHost.Frame();
         PlayerHealth health = Player.GetComponent<PlayerHealth>();
         int died = 0;
         CombatEvents.PlayerDied += () => died++;

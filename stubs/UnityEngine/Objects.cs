@@ -16,6 +16,11 @@ namespace UnityEngine
         // 已销毁对象与 null 相等，与 Unity 一致
         internal virtual bool Dead => destroyed;
         internal static bool Alive(Object o) => o is not null && !o.Dead;
+        // 访问已销毁对象的引擎成员时抛出，与 Unity 一致
+        internal void ThrowIfDead()
+        {
+            if (Dead) throw new MissingReferenceException($"The object of type '{GetType().Name}' has been destroyed but you are still trying to access it.");
+        }
         public static bool operator ==(Object a, Object b) => Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true;
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => Alive(o);
@@ -93,7 +98,7 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         internal override bool Dead => destroyed || gameObject.Dead;
         public bool CompareTag(string t) => gameObject.CompareTag(t);
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public T GetComponent<T>() { ThrowIfDead(); return gameObject.GetComponent<T>(); }
         public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
     }
 
@@ -114,7 +119,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine) { ThrowIfDead(); return EngineHost.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName) =>
             StartCoroutine((IEnumerator)EngineHost.FindMethod(GetType(), methodName).Invoke(this, null));
         public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutine(r => r.handle == routine);
@@ -159,6 +164,10 @@ namespace UnityEngine
     }
 
     public class ScriptableObject : Object { }
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
 
     public sealed class Coroutine { }
     public sealed class WaitForSeconds
