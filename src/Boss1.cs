@@ -10,7 +10,7 @@ public class Boss1 : MonoBehaviour
         this.TransmitPoint = transmitPoint;
         // The gate is hidden as soon as the boss is assigned and only comes back when this object
         // is destroyed.
-        this.TransmitPoint.gameObject.SetActive(false);       
+        this.TransmitPoint.SetActive(false);       
     }
 
     private void OnDestroy()
@@ -19,7 +19,7 @@ public class Boss1 : MonoBehaviour
         // would otherwise throw.
         if(TransmitPoint != null)
         {
-            TransmitPoint.gameObject.SetActive(true);
+            TransmitPoint.SetActive(true);
         }
     }
 }

@@ -39,17 +39,16 @@ public class HookSkill : ISkill
         // Keeps an existing hook instead of spawning a second while one is still out.
         if (hook == null)//防止二次实例化
         {
-            GameObject gameObject = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/HookBullet"), player.transform.position, Quaternion.identity);
-            gameObject.GetComponent<BulletBase>().owner = player.gameObject;
-            gameObject.GetComponent<BulletBase>().damage = Atk;
+            hook = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/HookBullet"), player.transform.position, Quaternion.identity);
+            hook.GetComponent<BulletBase>().owner = player.gameObject;
+            hook.GetComponent<BulletBase>().damage = Atk;
             
-            hook = gameObject;
             hook.transform.position = player.transform.position;
             hook.GetComponent<HookBullet>().SetHookSkill(this);
             hookRb = hook.GetComponent<Rigidbody2D>();
         }
         // Adds the line and joint once per player; later casts reuse them.
-        if (player.GetComponent<LineRenderer>() == null || player.GetComponent<LineRenderer>() == null)
+        if (player.GetComponent<LineRenderer>() == null)
         {
             player.AddComponent<LineRenderer>();
             player.AddComponent<DistanceJoint2D>();

@@ -139,7 +139,7 @@ public class MonsterCreatManage : MonoBehaviour
             // emptied so the next wave starts clean.
             if (Alllevel1Monster[i] != null)
             {
-                Destroy(Alllevel1Monster[i].gameObject);
+                Destroy(Alllevel1Monster[i]);
             }
         }
         Alllevel1Monster.Clear();

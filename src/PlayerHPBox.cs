@@ -40,7 +40,7 @@ public class PlayerHPBox : MonoBehaviour
     {
         if (hpBar != null)
         {
-            float value = (float)playerHealth.stats.GetnowHp() / playerHealth.stats.GetmaxHp();
+            float value = playerHealth.stats.GetnowHp() / playerHealth.stats.GetmaxHp();
             hpBar.DOFillAmount(value, 0.5f);
         }
     }

@@ -31,7 +31,7 @@ public class TripleStrikeSkill : ISkill
             // 每0.1秒生成一个碰撞体
             yield return new WaitForSeconds(0.1f);
             // 实例化子弹
-            GameObject bullet = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/TripleStrikeBullet"), playertransform.transform.position, Quaternion.identity);
+            GameObject bullet = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/TripleStrikeBullet"), playertransform.position, Quaternion.identity);
             bullet.GetComponent<BulletBase>().owner = playertransform.gameObject;
             bullet.GetComponent<BulletBase>().damage = Atk;
             // 给子弹一个速度
