@@ -87,8 +87,8 @@ public class HookSkill : ISkill
         CanHit = true;
         Canfire = false;
         // Facing is read from localScale.x: -1 fires along +right, any other value along -right.
-        float vy = tagetplayer.transform.localScale.x == -1 ? 1 : -1;
-        hookRb.velocity = tagetplayer.transform.right * vy * hookSpeed;
+        float vx = tagetplayer.transform.localScale.x == -1 ? 1 : -1;
+        hookRb.velocity = tagetplayer.transform.right * vx * hookSpeed;
 
         tagetplayer.StartCoroutine(FlyTimer());
     }

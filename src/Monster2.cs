@@ -152,7 +152,7 @@ public class Monster2 : Monster
             Quaternion.identity
         );
 
-        float jumpHeight = 0.35f;
+        float jumpDuration = 0.35f;
         float jumpPower = 2f;
 
         bullet.transform
@@ -160,11 +160,11 @@ public class Monster2 : Monster
                 targetPos,
                 jumpPower,
                 1,
-                jumpHeight
+                jumpDuration
             )
             .SetEase(Ease.Linear);
 
         // The trap lives 0.85 seconds: 0.35 s in the air and then 0.5 s on the ground.
-        Destroy(bullet, jumpHeight + 0.5f);
+        Destroy(bullet, jumpDuration + 0.5f);
     }
 }

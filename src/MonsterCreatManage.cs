@@ -82,22 +82,22 @@ public class MonsterCreatManage : MonoBehaviour
                 if (level1Points[i].monstertype != "Boss")
                 {
                     //加载Monsters文件夹下的怪物预制体
-                    GameObject prefab = Instantiate(Resources.Load<GameObject>("Monsters/" + monsternameList[level1Points[i].monsteid - 1]), level1Points[i].transform.position, Quaternion.identity);
+                    GameObject monster = Instantiate(Resources.Load<GameObject>("Monsters/" + monsternameList[level1Points[i].monsteid - 1]), level1Points[i].transform.position, Quaternion.identity);
                     //把怪物作为他所在关卡环境的子物体
-                    prefab.transform.parent = level1Points[i].transform.parent;
+                    monster.transform.parent = level1Points[i].transform.parent;
                     //将怪物加入场景怪物列表
-                    Alllevel1Monster.Add(prefab);
+                    Alllevel1Monster.Add(monster);
                 }
                 //生成在第一场景的Boss（碎梦守卫）
                 else
                 {
                     //加载第一场景的Boss预制体
-                    GameObject prefab = Instantiate(Resources.Load<GameObject>("Monsters/Boss1"), level1Points[i].transform.position, Quaternion.identity);
+                    GameObject monster = Instantiate(Resources.Load<GameObject>("Monsters/Boss1"), level1Points[i].transform.position, Quaternion.identity);
                     // The boss prefab must carry a Boss1 component; SetTransmitPoint hides the
                     // gate until that boss is destroyed.
-                    prefab.GetComponent<Boss1>().SetTransmitPoint(BossTeleportPoint1);
-                    prefab.transform.parent = level1Points[i].transform.parent;
-                    Alllevel1Monster.Add(prefab);
+                    monster.GetComponent<Boss1>().SetTransmitPoint(BossTeleportPoint1);
+                    monster.transform.parent = level1Points[i].transform.parent;
+                    Alllevel1Monster.Add(monster);
                 }
             }
         }
@@ -110,22 +110,22 @@ public class MonsterCreatManage : MonoBehaviour
                 //生成的怪物不是Boss
                 if (level2Points[i].monstertype != "Boss")
                 {
-                    GameObject prefab = Instantiate(Resources.Load<GameObject>("Monsters/" + monsternameList[level2Points[i].monsteid - 1]), level2Points[i].transform.position, Quaternion.identity);
+                    GameObject monster = Instantiate(Resources.Load<GameObject>("Monsters/" + monsternameList[level2Points[i].monsteid - 1]), level2Points[i].transform.position, Quaternion.identity);
                     //把怪物作为他所在关卡环境的子物体
-                    prefab.transform.parent = level2Points[i].transform.parent;
+                    monster.transform.parent = level2Points[i].transform.parent;
                     // Monsters from both levels go into the same list, so DestroyMonster clears
                     // whichever level was spawned last.
-                    Alllevel1Monster.Add(prefab);
+                    Alllevel1Monster.Add(monster);
                 }
                 //生成在第二场景的Boss（魔γ魂）
                 else
                 {
-                    GameObject prefab = Instantiate(Resources.Load<GameObject>("Monsters/Boss2"), level2Points[i].transform.position, Quaternion.identity);
+                    GameObject monster = Instantiate(Resources.Load<GameObject>("Monsters/Boss2"), level2Points[i].transform.position, Quaternion.identity);
                     // The second boss is still looked up through Boss1, so Boss2 must carry that
                     // component too.
-                    prefab.GetComponent<Boss1>().SetTransmitPoint(BossTeleportPoint2);
-                    prefab.transform.parent = level2Points[i].transform.parent;
-                    Alllevel1Monster.Add(prefab);
+                    monster.GetComponent<Boss1>().SetTransmitPoint(BossTeleportPoint2);
+                    monster.transform.parent = level2Points[i].transform.parent;
+                    Alllevel1Monster.Add(monster);
                 }
             }
         }

@@ -24,13 +24,13 @@ public class UltimateSkill : ISkill
     /// <summary>
     /// Fires all bullets in one frame; the coroutine only yields once at the end.
     /// </summary>
-    IEnumerator Fire(Transform target)
+    IEnumerator Fire(Transform owner)
     {
         for (int i = 0; i < skillLv; i++)
         {
 
-            GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Ultimatebluut"), target.position, Quaternion.identity);
-            g.GetComponent<BulletBase>().owner = target.gameObject;
+            GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Ultimatebluut"), owner.position, Quaternion.identity);
+            g.GetComponent<BulletBase>().owner = owner.gameObject;
             g.GetComponent<BulletBase>().damage = Atk;
             //角度也就是pi概念，sin与cos求分量再加上角度变速度
             const int angleStep = 72;//角度参数按理来说应该360但是为了出现五叶扇形由360/skilllv确定
