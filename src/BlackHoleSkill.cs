@@ -34,7 +34,7 @@ public class BlackHoleSkill : ISkill
          });
     }
 
-    public bool ChickCooldowntime()
+    public bool CheckCooldowntime()
     {
         if (Time.time - lastCastTime < Cooldowntime)
         {

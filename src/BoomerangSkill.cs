@@ -60,7 +60,7 @@ public class BoomerangSkill : ISkill
         }
     }
     
-    public bool ChickCooldowntime()
+    public bool CheckCooldowntime()
     {
         if (Time.time - lastCastTime < Cooldowntime)
         {

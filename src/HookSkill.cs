@@ -28,14 +28,14 @@ public class HookSkill : ISkill
     [SerializeField] private float hookSpeed = 10;
     [SerializeField] private float maxFlyTime = 1f;
     private Rigidbody2D hookRb;
-    private Player tagetplayer;
+    private Player targetPlayer;
     public bool CanHit;
     bool Canfire = true;
     Coroutine tempReturnCoroutine;
 
     public void Execute(Player player)
     {
-        tagetplayer = player;
+        targetPlayer = player;
         // Keeps an existing hook instead of spawning a second while one is still out.
         if (hook == null)//防止二次实例化
         {
@@ -65,7 +65,7 @@ public class HookSkill : ISkill
     /// <summary>
     /// Also stamps the cast time on success, so calling it counts as a cast.
     /// </summary>
-    public bool ChickCooldowntime()
+    public bool CheckCooldowntime()
     {
         if (Time.time - lastCastTime < Cooldowntime)
         {
@@ -87,26 +87,26 @@ public class HookSkill : ISkill
         CanHit = true;
         Canfire = false;
         // Facing is read from localScale.x: -1 fires along +right, any other value along -right.
-        float vx = tagetplayer.transform.localScale.x == -1 ? 1 : -1;
-        hookRb.velocity = tagetplayer.transform.right * vx * hookSpeed;
+        float vx = targetPlayer.transform.localScale.x == -1 ? 1 : -1;
+        hookRb.velocity = targetPlayer.transform.right * vx * hookSpeed;
 
-        tagetplayer.StartCoroutine(FlyTimer());
+        targetPlayer.StartCoroutine(FlyTimer());
     }
 
     IEnumerator FlyTimer()
     {
-        tagetplayer.StartCoroutine(UpdatalineControl());
+        targetPlayer.StartCoroutine(UpdateLineControl());
         // 等待最大飞行时间
         yield return new WaitForSeconds(maxFlyTime);
         // 如果还没命中目标，就返回
         if (tempReturnCoroutine == null && hookRb != null)
         {
             hookRb.velocity = Vector2.zero;
-            tempReturnCoroutine = tagetplayer.StartCoroutine(ReturnCoroutine());
+            tempReturnCoroutine = targetPlayer.StartCoroutine(ReturnCoroutine());
         }
     }
 
-    IEnumerator UpdatalineControl()
+    IEnumerator UpdateLineControl()
     {
         // 启用 LineRenderer
         lineRenderer.enabled = true;
@@ -115,7 +115,7 @@ public class HookSkill : ISkill
             // Ends on its own once ReturnCoroutine clears hook.
             yield return new WaitForSeconds(0.01f);
             // 设置线段起点为玩家
-            lineRenderer.SetPosition(0, tagetplayer.transform.position);
+            lineRenderer.SetPosition(0, targetPlayer.transform.position);
             // 设置线段终点为钩子
             if (hook == null)
             {
@@ -139,14 +139,14 @@ public class HookSkill : ISkill
         {
             CanHit = false;
             // 如果碰到了怪物，可以在这里进行拉近或其他逻辑
-            tagetplayer.StartCoroutine(Setjoint(target));
+            targetPlayer.StartCoroutine(Setjoint(target));
 
         }
         // Wall hits (target null) skip the pull but still start the return.
         if (tempReturnCoroutine == null && hookRb != null)
         {
             hookRb.velocity = Vector2.zero;
-            tempReturnCoroutine = tagetplayer.StartCoroutine(ReturnCoroutine());
+            tempReturnCoroutine = targetPlayer.StartCoroutine(ReturnCoroutine());
         }
 
     }
@@ -154,16 +154,16 @@ public class HookSkill : ISkill
     IEnumerator ReturnCoroutine()
     {
         // 设置钩子回到玩家位置的逻辑
-        float distance = Vector2.Distance(hook.transform.position, tagetplayer.transform.position);
+        float distance = Vector2.Distance(hook.transform.position, targetPlayer.transform.position);
         // Moves at hookSpeed per second until within 0.5 units, then snaps onto the player.
         while (distance > 0.5f)
         {
-            hook.transform.position = Vector2.MoveTowards(hook.transform.position, tagetplayer.transform.position, hookSpeed * Time.deltaTime);
-            distance = Vector2.Distance(hook.transform.position, tagetplayer.transform.position);
+            hook.transform.position = Vector2.MoveTowards(hook.transform.position, targetPlayer.transform.position, hookSpeed * Time.deltaTime);
+            distance = Vector2.Distance(hook.transform.position, targetPlayer.transform.position);
             yield return null;
         }
-        hook.transform.position = tagetplayer.transform.position;
-        tagetplayer.StopCoroutine(UpdatalineControl());
+        hook.transform.position = targetPlayer.transform.position;
+        targetPlayer.StopCoroutine(UpdateLineControl());
         hook.GetComponent<HookBullet>().DistoryHookBullet();
         lineRenderer.enabled = false;
         hook = null;
@@ -171,42 +171,42 @@ public class HookSkill : ISkill
         Canfire = true;
         tempReturnCoroutine = null;
         //解决玩家冻住问题
-        tagetplayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+        targetPlayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
     }
 
     // 动态连接怪物移动
-    IEnumerator Setjoint(GameObject tagetgameobject)
+    IEnumerator Setjoint(GameObject targetGameObject)
     {
         //判断怪物是否存在
-        if (tagetgameobject == null)
+        if (targetGameObject == null)
         {
             yield break;
         }
 
         distanceJoint.enabled = true;
         // The player is made Static while the joint holds the monster.
-        tagetplayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
-        float distance = Vector2.Distance(tagetplayer.transform.position, hook.transform.position);//暂时线条连接钩子
+        targetPlayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
+        float distance = Vector2.Distance(targetPlayer.transform.position, hook.transform.position);//暂时线条连接钩子
         // Joint distance is fed the current gap each frame until the hook is within 1 unit of the
         // player.
         while (distance > 1f)
         {
-            if (tagetgameobject == null)
+            if (targetGameObject == null)
             {
                 // If the monster dies mid-pull the joint is released here and ReturnCoroutine
                 // restores bodyType.
                 distanceJoint.enabled = false;
                 yield break;
             }
-            distanceJoint.connectedBody = tagetgameobject.GetComponent<Rigidbody2D>();
+            distanceJoint.connectedBody = targetGameObject.GetComponent<Rigidbody2D>();
             //每一帧重新获取最新距离
             distanceJoint.distance = distance;
-            distance = Vector2.Distance(tagetplayer.transform.position, hook.transform.position);
+            distance = Vector2.Distance(targetPlayer.transform.position, hook.transform.position);
             yield return null;
         }
         distanceJoint.connectedBody = null;
         distanceJoint.enabled = false;
-        tagetplayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+        targetPlayer.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
 
     }
 }

@@ -10,5 +10,5 @@ public interface ISkill
     float lastCastTime { get; set; }//上次释放时间
     int Atk { get; set; }//技能攻击力
     void Execute(Player player);
-    bool ChickCooldowntime();//检查冷却，通过即记为一次释放
+    bool CheckCooldowntime();//检查冷却，通过即记为一次释放
 }

@@ -41,7 +41,7 @@ public class PlayerPropsAndSkillManage : MonoBehaviour
         foreach (ISkill skill in skills)
         {
             if (!Input.GetKeyDown(skill.Key) || health.stats.playedied || health.stats.GetMp() < skill.UseMp) continue;
-            if (!skill.ChickCooldowntime()) continue;
+            if (!skill.CheckCooldowntime()) continue;
             health.stats.ReduceMp(skill.UseMp);
             skill.Execute(player);
             CombatEvents.UseSkill?.Invoke(skill.SkillId, (int)skill.Cooldowntime);

@@ -41,7 +41,7 @@ public class TripleStrikeSkill : ISkill
         }
     }
     
-    public bool ChickCooldowntime()
+    public bool CheckCooldowntime()
     {
         if (Time.time - lastCastTime < Cooldowntime)
         {

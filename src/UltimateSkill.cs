@@ -48,7 +48,7 @@ public class UltimateSkill : ISkill
 
     }
 
-    public bool ChickCooldowntime()
+    public bool CheckCooldowntime()
     {
         if (Time.time - lastCastTime < Cooldowntime)
         {
