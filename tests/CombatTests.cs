@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// 技能、怪物与关卡的任务 12-23
+// 技能、怪物与关卡：技能、怪物受击、两种怪物、陷阱、生成与 Boss 传送门、传送、紧张条
 public class CombatTests : GameTest
 {
     // 面朝 +x（localScale.x 为 -1）并装备全部技能

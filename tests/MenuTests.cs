@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// 菜单场景的任务 1-5
+// 菜单场景：开始游戏、背包、退出、测试场景按钮、下拉框示例
 public class MenuTests : GameTest
 {
     public MenuTests() : base(Scenes.Menu) { }
@@ -58,7 +58,7 @@ public class MenuTests : GameTest
     }
 }
 
-// 任务 28：背包数据
+// 背包数据
 public class BagDataTests
 {
     [Fact]

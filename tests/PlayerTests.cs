@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// 游戏场景中玩家相关的任务 6-11、24-27
+// 游戏场景中的玩家：移动、瞄准、攻击、镜头、技能栏与释放、受伤、GM 面板、声音、浇水
 public class PlayerTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// 任务所依赖的规则：玩家数值、技能拒绝释放、掉落表
+// 各功能所依赖的规则：玩家数值、技能拒绝释放、掉落表
 public class RuleTests : GameTest
 {
     [Fact]
